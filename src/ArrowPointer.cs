@@ -23,9 +23,9 @@ public class ArrowPointer : MonoBehaviour
 		rh = Input.GetAxis("R_Horizontal");
 		rv = Input.GetAxis("R_Vertical");
 		
-		// Only positive stick values switch to controller, and nothing here ever sets the flag
-		// back to false.
-		if( (rh > 0.1f || rv > 0.1f ) == true )
+		// A stick push past 0.1 in any direction switches to controller, and nothing here ever
+		// sets the flag back to false.
+		if( (System.Math.Abs(rh) > 0.1f || System.Math.Abs(rv) > 0.1f ) == true )
 			usingController = true;
 		
   		//Point arrow to mouse.
