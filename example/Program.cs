@@ -61,6 +61,7 @@ public class Program
 			Make("Door" + (i + 1), 30 + 2 * i, 1.5f, doors[i]);
 
 		SendAll("Start");
+		Rigidbody body = (Rigidbody)miible.GetComponent(typeof(Rigidbody));
 		string line;
 		for (int frame = 1; (line = Console.ReadLine()) != null; frame++)
 		{
@@ -85,8 +86,6 @@ public class Program
 					Input.axes[pair[0]] = F(values[0]);
 			}
 			SendAll("Update");
-
-			Rigidbody body = (Rigidbody)miible.GetComponent(typeof(Rigidbody));
 			Console.WriteLine("{0}: player {1} arrow {2} | miible {3} v {4} layer {5} {6} | {7} | platform {8} lift {9} | level {10}",
 				frame, player.transform.position, arrow.transform.forward, miible.transform.position, body.velocity,
 				miible.layer, body.constraints, power.go.guiText.text, platform.transform.position,
