@@ -39,10 +39,10 @@ public class ArrowPointer : MonoBehaviour
 		//Point arrow to joystick.
 		if(usingController == true){
 
-			// Aims along the stick vector from the arrow's own position; the same point becomes
-			// the shared aim position.
+			// Aims along the stick vector from the arrow's own position; the stick vector alone
+			// becomes the shared aim position, as the mouse offset does above.
 			transform.LookAt(transform.position + new Vector3((float)rh, (float)rv));
-			position = transform.position + new Vector3((float)rh, (float)rv);
+			position = new Vector3((float)rh, (float)rv);
 		}
 		
     }

@@ -197,6 +197,7 @@ public class JobTests
 		Input.axes["R_Horizontal"] = -1;
 		Frame(miible);
 		Frame(miible);
+		Near(new Vector3(-1, 1.5f, 0), miible.transform.position);
 		Input.axes.Clear();
 		Frame(miible);
 		Near(new Vector3(-210 * 0.02f, 0, 0), miible.rigidbody.velocity);
