@@ -38,10 +38,6 @@ public class MiibleController : MonoBehaviour
 	// Update is called once per frame
 	public void Update()
 	{
-		bool trueb;
-		
-		trueb = true;
-		
 		//Controller Charge Button
 		float LT = Input.GetAxis("Fire3_Joystick");
 		//Mouse
@@ -87,7 +83,7 @@ public class MiibleController : MonoBehaviour
 				// Normalised, so power alone sets force; e.g. power 300 gives force magnitude 300.
 				velocity_joystick = new Vector3(rh, rv).normalized * (float)power;
 				Debug.Log(velocity_joystick);
-				if (ArrowPointer.usingController == trueb)
+				if (ArrowPointer.usingController == true)
 					rigidbody.AddForce(velocity_joystick);
 				else
 					rigidbody.AddForce(velocity);
