@@ -63,9 +63,9 @@ public class CharController : MonoBehaviour
 			double newPos = transform.position.x + move;
 			// Position is a struct copy, so only x is changed and the whole vector is written
 			// back.
-			Vector3 yup       = transform.position;
-			yup.x = (float)newPos;
-			transform.position = yup;
+			Vector3 position = transform.position;
+			position.x = (float)newPos;
+			transform.position = position;
 			move = 0;
 		}
 		else if (horizontal < 0 - epsilon)
@@ -84,9 +84,9 @@ public class CharController : MonoBehaviour
 			}
 			//Moving in opposite direction, hence negative.
 			double newPos = transform.position.x + -move;
-			Vector3 yup       = transform.position;
-			yup.x = (float)newPos;
-			transform.position = yup;
+			Vector3 position = transform.position;
+			position.x = (float)newPos;
+			transform.position = position;
 			move = 0;
 		}
 		
