@@ -27,7 +27,7 @@ public class MoveSideToSide : MonoBehaviour
 			{
 				float newPosX = transform.position.x + Time.deltaTime;
 				Vector3 newPos = transform.position;
-				newPos.x = (float)newPosX;
+				newPos.x = newPosX;
 				transform.position = newPos;
 			}
 			else
@@ -42,7 +42,7 @@ public class MoveSideToSide : MonoBehaviour
 			{
 				float newPosX = transform.position.x - Time.deltaTime;
 				Vector3 newPos = transform.position;
-				newPos.x = (float)newPosX;
+				newPos.x = newPosX;
 				transform.position = newPos;
 			}
 			else

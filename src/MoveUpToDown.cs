@@ -26,7 +26,7 @@ public class MoveUpToDown : MonoBehaviour
 			{
 				float newPosy = transform.position.y + Time.deltaTime;
 				Vector3 newPos = transform.position;
-				newPos.y = (float)newPosy;
+				newPos.y = newPosy;
 				transform.position = newPos;
 			}
 			else
@@ -41,7 +41,7 @@ public class MoveUpToDown : MonoBehaviour
 			{
 				float newPosy = transform.position.y - Time.deltaTime;
 				Vector3 newPos = transform.position;
-				newPos.y = (float)newPosy;
+				newPos.y = newPosy;
 				transform.position = newPos;
 			}
 			else
