@@ -148,11 +148,6 @@ namespace UnityEngine
 		{
 			get { return (Rigidbody)gameObject.GetComponent(typeof(Rigidbody)); }
 		}
-
-		public GUIText guiText
-		{
-			get { return gameObject.guiText; }
-		}
 	}
 
 	public class MonoBehaviour : Component
